@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyCommandoScript : EnemyScript {
+	const float speed = 200f;
+	public Animator animator;
+	
+	public GameObject gunObject;
+	Vector3 baseGunScale;
+	
+	
+	/// <summary>
+	/// Saves the gun's scale here so OnGunFired can squash it and tween back to it.
+	/// </summary>
+	public override void OnStartingFire () {
+		
+		baseGunScale = gunObject.transform.localScale;
+		
+		animator.SetInteger("State",2);
+		StartCoroutine("moveHead");
+		
+	}
+	
+	public override void OnGunFired () {
+		base.OnGunFired();
+		gunObject.transform.localScale = new Vector3(baseGunScale.x * 0.7F , baseGunScale.y * 1.3f , baseGunScale.z);
+		LeanTween.scale (gunObject , baseGunScale , 0.3f);
+		
+	}
+	
+	/// <summary>
+	/// Does not call the base, so death sound, tag change, collider and agent shutdown and
+	/// achievements in the base version never run for commandos.
+	/// </summary>
+	public override void playDeathAnimation () {
+		// Adds a random kill bonus, in line with BONUS_COMANDER_MIN and BONUS_COMANDER_MAX (8 to
+		// 12).
+		Constants.killBonus += Methods.getRandomNumber(8, 12);
+		animator.SetInteger("State",3);
+	}
+	
+	 IEnumerator moveHead () {
+		while (true) {
+			yield return new WaitForEndOfFrame();
+
+			Quaternion q = Quaternion.LookRotation(getTarget().transform.position - transform.position);
+			// Turns at most 200 degrees per second toward the target rather than snapping.
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, q, speed * Time.deltaTime);
+			yield return Methods._sync (this);
+		}
+	}
+}
