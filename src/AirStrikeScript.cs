@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AirStrikeScript : MonoBehaviour
+{
+    public int mTotalBombs;
+}

@@ -1,0 +1,4 @@
+public class EnemyData
+{
+    public int type;
+}

@@ -1,0 +1,7 @@
+public class GAManager : SingeltonBase<GAManager>
+{
+    public void LogDesignEvent(string eventName)
+    {
+        GameAnalytics.NewDesignEvent(eventName);
+    }
+}

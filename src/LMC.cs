@@ -1,0 +1,4 @@
+public class LMC
+{
+    public static int g_enemyUnitsRemaining;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerControlScript : MonoBehaviour
+{
+    public bool isMovementDisabled;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SPData
+{
+    public bool isFree;
+    public Transform targetPos;
+}
