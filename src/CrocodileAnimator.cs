@@ -54,8 +54,7 @@ public class CrocodileAnimator : MonoBehaviour {
 		this.CurrentAnimationState = state;
 		this._AnimationClip = this._Animation.GetClip(this.AnimationState_AnimationClip_Mapping[state]);
 		this._AnimationClip.wrapMode = looping ? WrapMode.Loop : WrapMode.Once;
-		// Plays the component's default clip, not the one just looked up.
-		this._Animation.Play();
+		this._Animation.Play(this.AnimationState_AnimationClip_Mapping[state]);
 	}
 	
 	

@@ -338,7 +338,7 @@ public class EnemyScript : MonoBehaviour {
 
 		// The achievement checks match exact counts, so only kills landing exactly on 1, 5, 10 or
 		// 50 unlock them.
-		if(enemyType == Constants.EnemyType.Soldier)
+		if(enemyType == Constants.EnemyType.SOLDIER)
 		{
 			
 			PreferenceManager.upgradeKillShots(1);

@@ -83,6 +83,8 @@ public class EnemySpawnManager: MonoBehaviour{
 
 	public Transform bossSpawnPoint;
 
+	public BossSharkScript bossSharkPrefab;
+
 	public SpawnPositionHandler spawnPositionHandler;
 
 	Queue<EnemyData> enemySoldierQueue;
@@ -142,6 +144,7 @@ public class EnemySpawnManager: MonoBehaviour{
 	/// </summary>
 	public void startSpawning()
 	{
+		GameStatePersistenceManager.LevelStartCallbackFunction ();
 		if (asLevelManagerScript.IsBossLevel ()) {
 		}
 		if(!PreferenceManager.getGameTutorialShowin()){
@@ -170,6 +173,7 @@ public class EnemySpawnManager: MonoBehaviour{
 
 		ObjectPool.CreatePool<StickmanBossBat> (stickmanBossBatPrefab, 6);
 		ObjectPool.CreatePool<StickmanBossAxe> (stickmanBossAxePrefab, 6);
+		ObjectPool.CreatePool<BossSharkScript> (bossSharkPrefab, 1);
 	}
 
 	void saveSpawnPoints(){
@@ -195,6 +199,17 @@ public class EnemySpawnManager: MonoBehaviour{
 	}
 
 	public void spawnBoss(){
+		BossSharkScript boss = ObjectPool.Spawn<BossSharkScript> (bossSharkPrefab, bossSpawnPoint.position, bossSpawnPoint.rotation);
+		boss.OnBossSpawn (asLevelManagerScript.getEnemyHealth (7), isKillShotShark);
+		boss.StartCoroutine (boss.MouthAnimTest ());
+	}
+
+	IEnumerator tutorialSpawnRoutine()
+	{
+		for (tutorialEnemyCounter = 0; tutorialEnemyCounter < TUTORIAL_ENEMIES; tutorialEnemyCounter++) {
+			yield return new WaitForSeconds (spawnTimer);
+			spawnTutorialEnemy (tutorialEnemyCounter);
+		}
 	}
 
 	/// <summary>
@@ -267,8 +282,7 @@ public class EnemySpawnManager: MonoBehaviour{
 			break;
 		case 2: 
 			Stickman stickman = ObjectPool.Spawn<Stickman> (stickmanPrefab, getFixedSpawnPoint (), Quaternion.Euler (0, 0, 0));
-			// Stickman takes the health value for Id 1, not 2.
-			stickman.onStickmanSpawn (asLevelManagerScript.getEnemyHealth (1));
+			stickman.onStickmanSpawn (asLevelManagerScript.getEnemyHealth (2));
 			break;
 
 		case 3:

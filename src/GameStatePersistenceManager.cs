@@ -21,7 +21,7 @@ public class GameStatePersistenceManager  {
     /// <summary>
     /// Each level start costs PER_LEVEL_ENERGY_CONSUMPTION energy.
     /// </summary>
-    static void LevelStartCallbackFunction() {
+    public static void LevelStartCallbackFunction() {
         GameEnergyManagerInstance.ConsumeLevelEquivalentEnergy();
     }
 

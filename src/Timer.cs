@@ -3,7 +3,7 @@ using System.Timers;
 using UnityEngine;
 
 /// <summary>
-/// startTime and stopTime do not use the stopwatch, and stopTime always returns 1.
+/// startTime starts the stopwatch; stopTime stops it and returns the seconds it measured.
 /// </summary>
 public class Timer : MonoBehaviour
 {
@@ -18,10 +18,13 @@ public class Timer : MonoBehaviour
 
     public void startTime()
     {       
+        stopwatch.Restart();
     }
 
     public float stopTime()
     {
-         return 1.0f;
+         stopwatch.Stop();
+         seconds = stopwatch.Elapsed.TotalSeconds;
+         return (float)seconds;
     }
 }
