@@ -1,14 +1,22 @@
 // The start: does the engine's part for the gameplay level. It builds the objects the level's scene holds,
 // then steps frames, aiming the camera at the nearest enemy and pressing the HUD's fire button as a player
 // would, and delivers the attack animations' events, until the level is completed or the player dies.
-// Usage: dotnet run --project example [level]
+// Usage: dotnet run --project example [level]. The tests build their scenes with the same Level.
 using System;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public class Level
 {
-    static GameObject make(string name, string tag = "Untagged", Transform parent = null)
+    public GameObject player, cameraObject, spawner, hud;
+    public PlayerScript playerScript;
+    public MouseLook mouseLook;
+    public EnemySpawnManager spawnManager;
+    public HudScript hudScript;
+    public bool completed;
+
+    // An object is built inactive, its fields set, then it is activated, as a scene loads it.
+    public static GameObject make(string name, string tag = "Untagged", Transform parent = null)
     {
         GameObject g = new GameObject(name) { tag = tag };
         g.SetActive(false);
@@ -16,7 +24,7 @@ static class Program
         return g;
     }
 
-    static Explosion explosion(string name)
+    public static Explosion explosion(string name)
     {
         GameObject g = make(name);
         BoxCollider box = g.AddComponent<BoxCollider>();
@@ -25,7 +33,7 @@ static class Program
         return g.AddComponent<Explosion>();
     }
 
-    static HealthScript healthBar(GameObject g)
+    public static HealthScript healthBar(GameObject g)
     {
         g.AddComponent<Renderer>();
         HealthScript bar = g.AddComponent<HealthScript>();
@@ -35,7 +43,7 @@ static class Program
         return bar;
     }
 
-    static T stickman<T>(string name) where T : EnemyScript
+    public static T stickman<T>(string name) where T : EnemyScript
     {
         GameObject g = make(name);
         g.AddComponent<Rigidbody>();
@@ -55,53 +63,56 @@ static class Program
         return enemy;
     }
 
-    static BossSharkScript bossShark()
+    public static T shark<T>(string name) where T : BaseSharkScript
     {
-        GameObject g = make("BossShark");
-        BossSharkScript boss = g.AddComponent<BossSharkScript>();
-        boss.bodyCollider = g.AddComponent<BoxCollider>();
-        boss.bodyCollider.size = new Vector3(3f, 3f, 6f);
+        GameObject g = make(name);
+        T shark = g.AddComponent<T>();
+        shark.bodyCollider = g.AddComponent<BoxCollider>();
+        shark.bodyCollider.size = new Vector3(3f, 3f, 6f);
         GameObject head = make("Head", "Untagged", g.transform);
         head.SetActive(true);
-        boss.headCollider = head.AddComponent<BoxCollider>();
-        boss.targetSprite = make("Target", "Untagged", g.transform);
-        boss.LowerJaw = make("LowerJaw", "Untagged", g.transform).transform;
-        boss.UpperJaw = make("UpperJaw", "Untagged", g.transform).transform;
+        shark.headCollider = head.AddComponent<BoxCollider>();
+        shark.targetSprite = make("Target", "Untagged", g.transform);
+        BossSharkScript boss = shark as BossSharkScript;
+        if (boss != null)
+        {
+            boss.LowerJaw = new GameObject("LowerJaw").transform;
+            boss.UpperJaw = new GameObject("UpperJaw").transform;
+            boss.LowerJaw.parent = boss.UpperJaw.parent = g.transform;
+        }
         Animation animation = g.AddComponent<Animation>();
         foreach (string clip in Enum.GetNames(typeof(SharkAnimScript.AnimState)))
             animation.AddClip(new AnimationClip { name = clip }, clip);
-        boss.anim = g.AddComponent<SharkAnimScript>();
-        boss.movement = g.AddComponent<SharkMovementScript>();
-        boss.movement.shark = boss;
-        boss.movement.anim = boss.anim;
-        boss.healthScript = healthBar(g);
-        boss.recycleDelay = 2f;
-        boss.deathSound = g.AddComponent<AudioSource>();
-        return boss;
+        shark.anim = g.AddComponent<SharkAnimScript>();
+        shark.movement = g.AddComponent<SharkMovementScript>();
+        shark.movement.shark = shark;
+        shark.movement.anim = shark.anim;
+        shark.healthScript = healthBar(g);
+        shark.recycleDelay = 2f;
+        shark.deathSound = g.AddComponent<AudioSource>();
+        return shark;
     }
 
-    static int Main(string[] args)
+    // The boot object's Awake erases every preference: the level to play (0: the stored one) is stored
+    // after it. The tutorial is a scene object of its own, not in this level: it is marked shown.
+    public static Level Build(int levelNumber = 0, bool tutorialShown = true)
     {
-        Engine.Reset();
-
+        Level level = new Level();
         GameObject boot = make("GameState");
         boot.AddComponent<GameState>();
         boot.SetActive(true);
-        // The boot object's Awake erases every preference: the level to play is stored after it.
-        if (args.Length > 0) PlayerPrefs.SetInt(PreferenceManager.LEVEL_NUMBER, int.Parse(args[0]));
-        // The tutorial is a scene object of its own, not in this level: mark it as shown.
-        PreferenceManager.setGameTutorialShown();
-        Debug.Log("Playing level " + PreferenceManager.getLevelNumber());
+        if (levelNumber > 0) PlayerPrefs.SetInt(PreferenceManager.LEVEL_NUMBER, levelNumber);
+        if (tutorialShown) PreferenceManager.setGameTutorialShown();
 
-        GameObject player = make("Player", "Player");
-        PlayerScript playerScript = player.AddComponent<PlayerScript>();
+        GameObject player = level.player = make("Player", "Player");
+        PlayerScript playerScript = level.playerScript = player.AddComponent<PlayerScript>();
         playerScript.controlScript = player.AddComponent<PlayerControlScript>();
         player.SetActive(true);
 
-        GameObject cameraObject = make("Main Camera", "MainCamera");
+        GameObject cameraObject = level.cameraObject = make("Main Camera", "MainCamera");
         cameraObject.transform.position = new Vector3(0f, 1.5f, 0f);
         cameraObject.AddComponent<Camera>();
-        MouseLook mouseLook = cameraObject.AddComponent<MouseLook>();
+        MouseLook mouseLook = level.mouseLook = cameraObject.AddComponent<MouseLook>();
         GameObject bullet = make("Bullet");
         BoxCollider bulletBox = bullet.AddComponent<BoxCollider>();
         bulletBox.isTrigger = true;
@@ -110,8 +121,8 @@ static class Program
         mouseLook.bulletPrefab.explosionPrefab = explosion("P_Explosion");
         cameraObject.SetActive(true);
 
-        GameObject spawner = make("SpawnManager", "SpawnManager");
-        EnemySpawnManager spawnManager = spawner.AddComponent<EnemySpawnManager>();
+        GameObject spawner = level.spawner = make("SpawnManager", "SpawnManager");
+        EnemySpawnManager spawnManager = level.spawnManager = spawner.AddComponent<EnemySpawnManager>();
         spawnManager.levelCompleteOrBossShowDelay = 2f;
         spawnManager.stickmanKnifePrefab = stickman<StickmanKnife>("StickmanKnife");
         spawnManager.stickmanAxePrefab = stickman<StickmanAxe>("StickmanAxe");
@@ -121,7 +132,7 @@ static class Program
         spawnManager.stickmanCapPrefab = stickman<StickmanCap>("StickmanCap");
         spawnManager.stickmanBossBatPrefab = stickman<StickmanBossBat>("StickmanBossBat");
         spawnManager.stickmanBossAxePrefab = stickman<StickmanBossAxe>("StickmanBossAxe");
-        spawnManager.bossSharkPrefab = bossShark();
+        spawnManager.bossSharkPrefab = shark<BossSharkScript>("BossShark");
         spawnManager.SpawnPointParent = new GameObject("SpawnPoints");
         for (int i = 0; i < 10; i++)
         {
@@ -133,19 +144,22 @@ static class Program
         spawnManager.bossSpawnPoint.position = new Vector3(0f, 0f, 30f);
         spawner.SetActive(true);
 
-        GameObject hud = make("Hud", "Hud");
-        HudScript hudScript = hud.AddComponent<HudScript>();
+        GameObject hud = level.hud = make("Hud", "Hud");
+        HudScript hudScript = level.hudScript = hud.AddComponent<HudScript>();
         hudScript.pausePanel = make("PausePanel", "Untagged", hud.transform);
         hudScript.newUnitPanel = make("NewUnitPanel", "Untagged", hud.transform);
         hudScript.newUnitLabel = hudScript.newUnitPanel.AddComponent<TextMesh>();
         hudScript.enemiesLabel = hud.AddComponent<TextMesh>();
         hud.SetActive(true);
+        EnemySpawnManager.OnLevelCompleted += () => level.completed = true;
+        return level;
+    }
 
-        bool completed = false;
-        EnemySpawnManager.OnLevelCompleted += () => completed = true;
-
-        float nextPress = 0f, nextAttackEvent = 0f;
-        while (!completed && !playerScript.isPlayerDead() && Time.realtimeSinceStartup < 900f)
+    // Steps frames as a player would play, until the level is completed, the player dies or time is up.
+    public bool Play(float seconds)
+    {
+        float end = Time.realtimeSinceStartup + seconds, nextPress = 0f, nextAttackEvent = 0f;
+        while (!completed && !playerScript.isPlayerDead() && Time.realtimeSinceStartup < end)
         {
             GameObject target = GameObject.FindGameObjectsWithTag("enemy")
                 .OrderBy(e => Vector3.Distance(e.transform.position, player.transform.position)).FirstOrDefault();
@@ -170,8 +184,20 @@ static class Program
             }
             Engine.Step();
         }
+        return completed;
+    }
+}
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        Engine.Reset();
+        Level level = Level.Build(args.Length > 0 ? int.Parse(args[0]) : 0);
+        Debug.Log("Playing level " + PreferenceManager.getLevelNumber());
+        bool completed = level.Play(900f);
         Debug.Log(completed ? "Level " + PreferenceManager.getLevelNumber() + " completed, kill bonus " + Constants.killBonus
-            : playerScript.isPlayerDead() ? "The player died" : "Time is up");
+            : level.playerScript.isPlayerDead() ? "The player died" : "Time is up");
         return completed ? 0 : 1;
     }
 }
