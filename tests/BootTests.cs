@@ -1,0 +1,29 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : Scene
+{
+    [Fact]
+    public void BootStartsServicesLoadsMenusAndSignsIn()
+    {
+        PlayerPrefs.SetInt("stale", 1);
+        GameObject boot = Level.make("GameState");
+        boot.AddComponent<GameState>();
+        boot.SetActive(true);
+
+        Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);
+        Assert.Equal(new[] { "game_launch" }, PlayHaven.requested);
+        Assert.Equal(new[] { "SplashStart", "SplashStart:LoadingStart" }, GameAnalytics.sent);
+        Assert.False(PlayerPrefs.HasKey("stale"));
+        Assert.NotNull(AdManager.bannerView);
+        Engine.Step();
+        Assert.Null(Application.loadedLevelName);
+        Engine.Run(0.1f);
+        Assert.Equal("Menus", Application.loadedLevelName);
+        Assert.False(PreferenceManager.HasLogIn);
+        Engine.Run(3f);
+        Assert.True(PreferenceManager.HasLogIn);
+        Assert.True(Social.localUser.authenticated);
+    }
+}
