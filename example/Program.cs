@@ -60,6 +60,12 @@ public class Level
         enemy.animScript = g.AddComponent<StickmanAnimationController>();
         enemy.particlesE = g.AddComponent<ParticleEmitter>();
         enemy.deathSound = g.AddComponent<AudioSource>();
+        if (enemy is StickmanAxe)
+        {
+            enemy.isWeaponThrower = true;
+            enemy.weaponObject = new GameObject("Axe");
+            enemy.weaponObject.transform.parent = g.transform;
+        }
         return enemy;
     }
 

@@ -1,4 +1,5 @@
-using System.Linq;
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +18,12 @@ public class BootTests : Scene
         Assert.Equal(new[] { "SplashStart", "SplashStart:LoadingStart" }, GameAnalytics.sent);
         Assert.False(PlayerPrefs.HasKey("stale"));
         Assert.NotNull(AdManager.bannerView);
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
         Engine.Step();
+        Console.SetOut(console);
+        Assert.Contains("HandleAdLoaded event received.", log.ToString());
         Assert.Null(Application.loadedLevelName);
         Engine.Run(0.1f);
         Assert.Equal("Menus", Application.loadedLevelName);
