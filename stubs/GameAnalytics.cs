@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class GameAnalytics
 {
-    public static List<string> sent = new();
+    public static List<string> sent = new List<string>();
 
     public static void NewDesignEvent(string eventName)
     {

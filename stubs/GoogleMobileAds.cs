@@ -4,41 +4,54 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-namespace GoogleMobileAds.Api;
-
-public class AdRequest { }
-public class AdSize { public static readonly AdSize Banner = new(); }
-public enum AdPosition { Top, Bottom }
-
-// What banners and interstitials share: loading, on a hidden host's coroutine.
-public class Ad
+namespace GoogleMobileAds.Api
 {
-    static AdHost host;
-    string adUnitId;
-    public event EventHandler<EventArgs> AdLoaded;
+    public class AdRequest { }
 
-    protected Ad(string adUnitId) { this.adUnitId = adUnitId; }
-
-    public void LoadAd(AdRequest request)
+    public class AdSize
     {
-        if (host == null)
-        {
-            GameObject g = new("AdMob");
-            g.hideFlags = HideFlags.HideAndDontSave;
-            host = g.AddComponent<AdHost>();
-        }
-        host.StartCoroutine(Serve());
+        public static readonly AdSize Banner = new AdSize();
     }
 
-    IEnumerator Serve()
+    public enum AdPosition { Top, Bottom }
+
+    // What banners and interstitials share: loading, on a hidden host's coroutine.
+    public class Ad
     {
-        yield return null;
-        Debug.Log("AdMob: blank ad loaded for " + adUnitId);
-        AdLoaded?.Invoke(this, EventArgs.Empty);
+        static AdHost host;
+        string adUnitId;
+        public event EventHandler<EventArgs> AdLoaded;
+
+        protected Ad(string adUnitId) { this.adUnitId = adUnitId; }
+
+        public void LoadAd(AdRequest request)
+        {
+            if (host == null)
+            {
+                GameObject g = new GameObject("AdMob");
+                g.hideFlags = HideFlags.HideAndDontSave;
+                host = g.AddComponent<AdHost>();
+            }
+            host.StartCoroutine(Serve());
+        }
+
+        IEnumerator Serve()
+        {
+            yield return null;
+            Debug.Log("AdMob: blank ad loaded for " + adUnitId);
+            if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
+        }
+    }
+
+    class AdHost : MonoBehaviour { }
+
+    public class BannerView : Ad
+    {
+        public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { }
+    }
+
+    public class InterstitialAd : Ad
+    {
+        public InterstitialAd(string adUnitId) : base(adUnitId) { }
     }
 }
-
-class AdHost : MonoBehaviour { }
-
-public class BannerView : Ad { public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { } }
-public class InterstitialAd : Ad { public InterstitialAd(string adUnitId) : base(adUnitId) { } }

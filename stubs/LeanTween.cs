@@ -30,7 +30,7 @@ public class LTDescr
 
 public class LeanTween : MonoBehaviour
 {
-    static List<LTDescr> tweens = new();
+    static List<LTDescr> tweens = new List<LTDescr>();
     static LeanTween driver;
     float last;
 
@@ -38,27 +38,30 @@ public class LeanTween : MonoBehaviour
     {
         if (driver == null)
         {
-            GameObject g = new("LeanTween");
+            GameObject g = new GameObject("LeanTween");
             g.hideFlags = HideFlags.HideAndDontSave;
             driver = g.AddComponent<LeanTween>();
             driver.last = Time.realtimeSinceStartup;
         }
-        LTDescr d = new() { obj = go, from = from, to = to, time = time, apply = apply };
+        LTDescr d = new LTDescr { obj = go, from = from, to = to, time = time, apply = apply };
         tweens.Add(d);
         return d;
     }
 
-    public static LTDescr move(GameObject go, Vector3 to, float time) => Add(go, go.transform.position, to, time, v => go.transform.position = v);
-    public static LTDescr moveLocal(GameObject go, Vector3 to, float time) => Add(go, go.transform.localPosition, to, time, v => go.transform.localPosition = v);
-    public static LTDescr scale(GameObject go, Vector3 to, float time) => Add(go, go.transform.localScale, to, time, v => go.transform.localScale = v);
+    public static LTDescr move(GameObject go, Vector3 to, float time) { return Add(go, go.transform.position, to, time, v => go.transform.position = v); }
+    public static LTDescr moveLocal(GameObject go, Vector3 to, float time) { return Add(go, go.transform.localPosition, to, time, v => go.transform.localPosition = v); }
+    public static LTDescr scale(GameObject go, Vector3 to, float time) { return Add(go, go.transform.localScale, to, time, v => go.transform.localScale = v); }
 
     // Local x only.
-    public static LTDescr moveX(GameObject go, float x, float time) => Add(go, go.transform.localPosition, new Vector3(x, 0, 0), time, v =>
+    public static LTDescr moveX(GameObject go, float x, float time)
     {
-        Vector3 p = go.transform.localPosition;
-        p.x = v.x;
-        go.transform.localPosition = p;
-    });
+        return Add(go, go.transform.localPosition, new Vector3(x, 0, 0), time, v =>
+        {
+            Vector3 p = go.transform.localPosition;
+            p.x = v.x;
+            go.transform.localPosition = p;
+        });
+    }
 
     // Each axis turns the short way round.
     public static LTDescr rotateLocal(GameObject go, Vector3 to, float time)
@@ -67,9 +70,9 @@ public class LeanTween : MonoBehaviour
         return Add(go, from, from + new Vector3(Wrap(d.x), Wrap(d.y), Wrap(d.z)), time, v => go.transform.localRotation = Quaternion.Euler(v));
     }
 
-    static float Wrap(float a) => ((a % 360f) + 540f) % 360f - 180f;
+    static float Wrap(float a) { return ((a % 360f) + 540f) % 360f - 180f; }
 
-    public static void cancel(GameObject go) => tweens.RemoveAll(d => d.obj == go);
+    public static void cancel(GameObject go) { tweens.RemoveAll(d => d.obj == go); }
 
     void Update()
     {
@@ -81,7 +84,7 @@ public class LeanTween : MonoBehaviour
             else if (d.Step(d.estimated ? real : Time.deltaTime))
             {
                 tweens.Remove(d);
-                d.onComplete?.Invoke();
+                if (d.onComplete != null) d.onComplete();
             }
     }
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 public static class ObjectPool
 {
     // Inactive copies by prefab, and each spawned copy's prefab.
-    static Dictionary<GameObject, List<GameObject>> pools = new();
-    static Dictionary<GameObject, GameObject> spawned = new();
+    static Dictionary<GameObject, List<GameObject>> pools = new Dictionary<GameObject, List<GameObject>>();
+    static Dictionary<GameObject, GameObject> spawned = new Dictionary<GameObject, GameObject>();
 
     // An inactive copy; the prefab is switched off meanwhile so the copy does not wake.
     static GameObject Copy(Component prefab)
@@ -22,7 +22,7 @@ public static class ObjectPool
     public static void CreatePool<T>(T prefab, int initial) where T : Component
     {
         if (pools.ContainsKey(prefab.gameObject)) return;
-        List<GameObject> pool = pools[prefab.gameObject] = new();
+        List<GameObject> pool = pools[prefab.gameObject] = new List<GameObject>();
         for (int i = 0; i < initial; i++) pool.Add(Copy(prefab));
     }
 
@@ -51,7 +51,7 @@ public static class ObjectPool
 
 public static class ObjectPoolExtensions
 {
-    public static void CreatePool<T>(this T prefab) where T : Component => ObjectPool.CreatePool(prefab, 0);
-    public static T Spawn<T>(this T prefab, Vector3 position, Quaternion rotation) where T : Component => ObjectPool.Spawn(prefab, position, rotation);
-    public static void Recycle<T>(this T obj) where T : Component => ObjectPool.Recycle(obj);
+    public static void CreatePool<T>(this T prefab) where T : Component { ObjectPool.CreatePool(prefab, 0); }
+    public static T Spawn<T>(this T prefab, Vector3 position, Quaternion rotation) where T : Component { return ObjectPool.Spawn(prefab, position, rotation); }
+    public static void Recycle<T>(this T obj) where T : Component { ObjectPool.Recycle(obj); }
 }

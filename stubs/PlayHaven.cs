@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class PlayHaven
 {
-    public static List<string> requested = new();
+    public static List<string> requested = new List<string>();
 
     public static void RequestContent(string placement)
     {

@@ -12,6 +12,6 @@ public static class TapjoyPlugin
     public static void RequestTapjoyConnect(string appId, string secretKey, Dictionary<string, object> flags)
     {
         Debug.Log("Tapjoy: no offer server to connect " + appId + " to");
-        connectCallFailed?.Invoke();
+        if (connectCallFailed != null) connectCallFailed();
     }
 }
