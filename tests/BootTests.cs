@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -18,12 +16,7 @@ public class BootTests : Scene
         Assert.Equal(new[] { "SplashStart", "SplashStart:LoadingStart" }, GameAnalytics.sent);
         Assert.False(PlayerPrefs.HasKey("stale"));
         Assert.NotNull(AdManager.bannerView);
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        Engine.Step();
-        Console.SetOut(console);
-        Assert.Contains("HandleAdLoaded event received.", log.ToString());
+        Assert.Contains("HandleAdLoaded event received.", log(() => Engine.Step()));
         Assert.Null(Application.loadedLevelName);
         Engine.Run(0.1f);
         Assert.Equal("Menus", Application.loadedLevelName);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -79,9 +78,6 @@ public class PartsTests : Scene
         Engine.Run(1f);
         Assert.True(Vector3.Distance(new Vector3(3.5f, 0, 3.5f), a.transform.position) < 0.01f);
 
-        TextWriter o = Console.Out;
-        StringWriter w = new StringWriter();
-        Console.SetOut(w);
         GameObject d = Level.make("Dummy", "Untagged");
         d.AddComponent<BoxCollider>();
         d.AddComponent<DummyEnemy>();
@@ -90,9 +86,7 @@ public class PartsTests : Scene
         GameObject r = Level.make("Rock");
         r.AddComponent<BoxCollider>().isTrigger = true;
         r.SetActive(true);
-        Engine.Step();
-        Console.SetOut(o);
-        string[] l = w.ToString().Split('\n');
+        string[] l = log(() => Engine.Step()).Split('\n');
         Assert.Contains("P_Explosion", l);
         Assert.Contains("Rock", l);
         Assert.Single(l, x => x.StartsWith("Damage=" + Constants.LASER_DAMAGE));
@@ -101,22 +95,16 @@ public class PartsTests : Scene
     [Fact]
     public void TapjoyConnectsOnlyOnAndroidAndLogsTheFailure()
     {
-        TextWriter o = Console.Out;
-        StringWriter w = new StringWriter();
-        Console.SetOut(w);
         GameObject d = Level.make("Tapjoy");
         d.AddComponent<CustomTapJoyScript>();
         d.SetActive(true);
-        Engine.Step();
-        Assert.DoesNotContain("Tapjoy", w.ToString());
+        Assert.DoesNotContain("Tapjoy", log(() => Engine.Step()));
         d.SetActive(false);
         Application.platform = RuntimePlatform.Android;
         GameObject g = Level.make("Tapjoy");
         g.AddComponent<CustomTapJoyScript>();
         g.SetActive(true);
-        Engine.Step();
-        Console.SetOut(o);
-        Assert.Single(w.ToString().Split('\n'), x => x == "C#: HandleTapjoyConnectFailed");
+        Assert.Single(log(() => Engine.Step()).Split('\n'), x => x == "C#: HandleTapjoyConnectFailed");
     }
 
     [Fact]

@@ -1,21 +1,10 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
 
 public class ProgressTests : Scene
 {
-    static string log(Action a)
-    {
-        StringWriter w = new StringWriter();
-        TextWriter o = Console.Out;
-        Console.SetOut(w);
-        a();
-        Console.SetOut(o);
-        return w.ToString();
-    }
-
     [Fact]
     public void LevelStartCostsTenAndEnergyIsKeptThroughSaveAndLoad()
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -29,5 +30,15 @@ public abstract class Scene
             else if (typeof(ICollection).IsAssignableFrom(f.FieldType)) f.SetValue(null, Activator.CreateInstance(f.FieldType));
             else if (f.DeclaringType.Attributes.HasFlag(TypeAttributes.BeforeFieldInit)) f.SetValue(null, null);
         }
+    }
+
+    // What the game wrote to the log while the action ran.
+    protected static string log(Action a)
+    {
+        StringWriter w = new StringWriter();
+        TextWriter o = Console.Out;
+        Console.SetOut(w);
+        try { a(); } finally { Console.SetOut(o); }
+        return w.ToString();
     }
 }
