@@ -143,8 +143,9 @@ public class Level
         for (int i = 0; i < 10; i++)
         {
             float angle = (i * 24f - 108f) * Mathf.Deg2Rad;
-            new GameObject("SpawnPoint" + i).transform.parent = spawnManager.SpawnPointParent.transform;
-            spawnManager.SpawnPointParent.transform.Cast<Transform>().Last().position = new Vector3((float)Math.Sin(angle) * 30f, 0f, (float)Math.Cos(angle) * 30f);
+            Transform point = new GameObject("SpawnPoint" + i).transform;
+            point.position = new Vector3((float)Math.Sin(angle) * 30f, 0f, (float)Math.Cos(angle) * 30f);
+            point.parent = spawnManager.SpawnPointParent.transform;
         }
         spawnManager.bossSpawnPoint = new GameObject("BossSpawnPoint").transform;
         spawnManager.bossSpawnPoint.position = new Vector3(0f, 0f, 30f);
