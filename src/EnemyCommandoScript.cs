@@ -28,11 +28,8 @@ public class EnemyCommandoScript : EnemyScript {
 		
 	}
 	
-	/// <summary>
-	/// Does not call the base, so death sound, tag change, collider and agent shutdown and
-	/// achievements in the base version never run for commandos.
-	/// </summary>
 	public override void playDeathAnimation () {
+		base.playDeathAnimation();
 		// Adds a random kill bonus, in line with BONUS_COMANDER_MIN and BONUS_COMANDER_MAX (8 to
 		// 12).
 		Constants.killBonus += Methods.getRandomNumber(8, 12);

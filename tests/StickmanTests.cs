@@ -143,5 +143,7 @@ public class StickmanTests : Scene
         c.setDamage(100f);
         Assert.InRange(Constants.killBonus, 8, 12);
         Assert.Equal(3, c.animator.GetInteger("State"));
+        Assert.Equal("dead", c.tag);
+        Assert.True(c.deathSound.isPlaying);
     }
 }
