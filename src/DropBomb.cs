@@ -33,7 +33,7 @@ public class DropBomb: MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Resets on each pooled reuse, though the trigger handler does not check it.
+	/// Resets on each pooled reuse, so a recycled plane drops its salvo again.
 	/// </summary>
 	void OnEnable () {
 		bombsDropped = false;
@@ -44,6 +44,10 @@ public class DropBomb: MonoBehaviour {
 	/// degrees on X and Z with a random sign.
 	/// </summary>
 	void OnTriggerEnter (Collider collision) {
+		if (bombsDropped) {
+			return;
+		}
+		bombsDropped = true;
 			
 		for (int i = 0; i < AirParent.mTotalBombs; i++) {
 			// Range(0,100) returns 0 to 99, so values 51 to 99 pick -1: slightly under half.

@@ -51,6 +51,9 @@ public class HealthBarTests : Scene
         AirStrikeBomb[] b = Object.FindObjectsOfType(typeof(AirStrikeBomb)).Cast<AirStrikeBomb>().ToArray();
         Assert.Equal(3, b.Length);
         Assert.All(b, x => Assert.InRange(Quaternion.Angle(x.transform.rotation, Quaternion.identity), 0f, 71f));
+        new GameObject("Second").AddComponent<BoxCollider>().transform.position = plane.transform.position;
+        Engine.Step();
+        Assert.Equal(3, Object.FindObjectsOfType(typeof(AirStrikeBomb)).Length);
         Engine.Run(2.9f);
         Assert.Empty(Object.FindObjectsOfType(typeof(Explosion)));
         Engine.Run(0.2f);
