@@ -99,8 +99,7 @@ public class Level
         return shark;
     }
 
-    // The boot object's Awake erases every preference: the level to play (0: the stored one) is stored
-    // after it. The tutorial is a scene object of its own, not in this level: it is marked shown.
+    // The level to play (0: the stored one) is stored after the boot object starts. The tutorial is a scene object of its own, not in this level: it is marked shown.
     public static Level Build(int levelNumber = 0, bool tutorialShown = true)
     {
         Level level = new Level();

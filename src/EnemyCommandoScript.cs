@@ -30,6 +30,7 @@ public class EnemyCommandoScript : EnemyScript {
 	
 	public override void playDeathAnimation () {
 		base.playDeathAnimation();
+		StopCoroutine("moveHead");
 		// Adds a random kill bonus, in line with BONUS_COMANDER_MIN and BONUS_COMANDER_MAX (8 to
 		// 12).
 		Constants.killBonus += Methods.getRandomNumber(8, 12);

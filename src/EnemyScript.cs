@@ -106,8 +106,8 @@ public class EnemyScript : MonoBehaviour {
 			target = GameObject.FindGameObjectWithTag("Player");
 			playerScript = target.GetComponent<PlayerScript>();
 			self = GetComponent<NavMeshAgent>();
-			gameObject.rigidbody.isKinematic = false;
 		}
+		gameObject.rigidbody.isKinematic = false;
 		
 		if(self != null)
 		{

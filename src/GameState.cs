@@ -30,8 +30,6 @@ public class GameState : MonoBehaviour
 		SingeltonBase<GAManager>.Instance.LogDesignEvent ("SplashStart");
 		SingeltonBase<GAManager>.Instance.LogDesignEvent ("SplashStart:LoadingStart");
        
-        // Every saved preference is erased on each launch.
-        PlayerPrefs.DeleteAll();
         DontDestroyOnLoad(this.gameObject);
 
         Input.multiTouchEnabled = true;

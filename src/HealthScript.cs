@@ -29,9 +29,8 @@ public class HealthScript : MonoBehaviour
         if (Constants.isGameOver == true)
             return;
 
-        // The offset drops by 0.01 on every OnGUI call, which can be several times a frame, so the
-        // bar keeps moving up the screen over time.
-        this.positionOffset = new Vector2(this.positionOffset.x, this.positionOffset.y - 0.01f);
+        // The bar is drawn 0.01 above positionOffset on each call; the field itself is left as set.
+        Vector2 positionOffset = new Vector2(this.positionOffset.x, this.positionOffset.y - 0.01f);
         Vector3 position = Camera.main.WorldToScreenPoint(transform.position);
         // WorldToScreenPoint measures y from the bottom of the screen and GUI measures it from the
         // top, so y is flipped.

@@ -50,7 +50,7 @@ public class STATCONSTANTS
 	/// by gun elsewhere.
 	/// </summary>
 	public static readonly float[] GunRateUpgrade =  {1,1.75f,2.5f,3.25f};
-	public static readonly float[] GunRateBasePrice = {600f,800f,1200f,1400f,1600f,1800f,2000f,22000f};
+	public static readonly float[] GunRateBasePrice = {600f,800f,1200f,1400f,1600f,1800f,2000f,2200f};
 	public static readonly float[] GunRatePriceStep = {310f,420f,535f,680f,790f,900f,1010f,1120f};
 	public static readonly int[] GunLevelStep = {1,2,3,4,5,6,7,8};
 	public static readonly string[] gunNames = {"Single Machine Gun","Double Machine Gun", "Vicker M2", "Double Barrel Ultimate", "Special Laser", "Special Mini","Special Launcher","Special ShotGun"};

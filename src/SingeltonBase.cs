@@ -33,7 +33,7 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component
         {
             _instance = this as T;
         }
-        else
+        else if (_instance != this)
         {
             // Only the first instance is kept, so later copies in other scenes remove themselves.
             Destroy(gameObject);

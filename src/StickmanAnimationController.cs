@@ -84,8 +84,8 @@ public class StickmanAnimationController : MonoBehaviour
                 prevState = AnimState.ATTACK;
                 break;
             case AnimState.GOT_HIT:
-                // The nav agent is stopped during the hit reaction; hitRecover re-enables it only
-                // for walk or menu idle.
+                // The nav agent is stopped during the hit reaction; hitRecover re-enables it for
+                // walk, idle or menu idle.
                 self.enabled = false;
                 animator.SetBool("isAttack", false);
                 animator.SetBool("isHit", true);
@@ -117,8 +117,7 @@ public class StickmanAnimationController : MonoBehaviour
     }
     
     /// <summary>
-    /// Resumes 0.8 seconds after a hit. Idle leaves isHit set, and attack leaves the agent
-    /// disabled.
+    /// Resumes 0.8 seconds after a hit; attack leaves the agent disabled.
     /// </summary>
     IEnumerator hitRecover()
     {
@@ -140,6 +139,12 @@ public class StickmanAnimationController : MonoBehaviour
         {
             animator.SetBool("isHit", false);
             animator.SetBool("isMenuIdle", true);
+            self.enabled = true;
+        }
+        else if (prevState == AnimState.IDLE)
+        {
+            animator.SetBool("isHit", false);
+            animator.SetBool("isIdle", true);
             self.enabled = true;
         }
     }

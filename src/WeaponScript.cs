@@ -146,11 +146,13 @@ public class WeaponScript : MonoBehaviour
     }
 
 	/// <summary>
-	/// If fireWeapon has never run, currentFiringRoutine is still null when this is called.
+	/// Also ends the wait for the player, so a weapon stopped before it fired never starts.
 	/// </summary>
 	public void stopFiring()
     {
-        StopCoroutine(currentFiringRoutine);
+        StopCoroutine("fireDistance");
+        if (currentFiringRoutine != null)
+            StopCoroutine(currentFiringRoutine);
     }
 
     /// <summary>

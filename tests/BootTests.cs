@@ -6,7 +6,7 @@ public class BootTests : Scene
     [Fact]
     public void BootStartsServicesLoadsMenusAndSignsIn()
     {
-        PlayerPrefs.SetInt("stale", 1);
+        PlayerPrefs.SetInt("saved", 1);
         GameObject boot = Level.make("GameState");
         boot.AddComponent<GameState>();
         boot.SetActive(true);
@@ -14,7 +14,7 @@ public class BootTests : Scene
         Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);
         Assert.Equal(new[] { "game_launch" }, PlayHaven.requested);
         Assert.Equal(new[] { "SplashStart", "SplashStart:LoadingStart" }, GameAnalytics.sent);
-        Assert.False(PlayerPrefs.HasKey("stale"));
+        Assert.True(PlayerPrefs.HasKey("saved"));
         Assert.NotNull(AdManager.bannerView);
         Assert.Contains("HandleAdLoaded event received.", log(() => Engine.Step()));
         Assert.Null(Application.loadedLevelName);

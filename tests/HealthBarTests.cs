@@ -21,7 +21,7 @@ public class HealthBarTests : Scene
         h.setHealth(-1f);
         Engine.Step();
         Assert.Equal(0f, Engine.guiDraws[1].position.width);
-        Assert.Equal(239.98f, Engine.guiDraws[0].position.y, 3);
+        Assert.Equal(239.99f, Engine.guiDraws[0].position.y, 3);
         g.transform.position = new Vector3(0f, 0f, -10f);
         Engine.Step();
         Assert.Empty(Engine.guiDraws);

@@ -123,6 +123,12 @@ public class PartsTests : Scene
         Assert.Equal(HideFlags.HideAndDontSave, m.gameObject.hideFlags);
         Assert.Same(m, GAManager.Instance);
         Assert.Single(Object.FindObjectsOfType(typeof(GAManager)));
+        Object.Destroy(m.gameObject);
+        GameObject b = Level.make("Boot");
+        b.AddComponent<GameState>();
+        GAManager s = b.AddComponent<GAManager>();
+        b.SetActive(true);
+        Assert.Same(s, GAManager.Instance);
     }
 
     [Fact]

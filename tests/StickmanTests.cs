@@ -19,6 +19,12 @@ public class StickmanTests : Scene
         Animator a = s.GetComponent<Animator>();
         Assert.Equal(60f, s.health);
         Assert.Equal("Stickman Blade(Runner)", l.hudScript.newUnitLabel.text);
+        Engine.Step();
+        s.animScript.setAnimState(StickmanAnimationController.AnimState.IDLE);
+        s.setDamage(0f);
+        Engine.Run(0.85f);
+        Assert.False(a.GetBool("isHit"));
+        Assert.True(s.self.enabled);
         Engine.Run(9f);
         Assert.InRange(Vector3.Distance(s.transform.position, l.player.transform.position), 2.8f, 3f);
         Assert.True(a.GetBool("isAttack"));
@@ -145,5 +151,8 @@ public class StickmanTests : Scene
         Assert.Equal(3, c.animator.GetInteger("State"));
         Assert.Equal("dead", c.tag);
         Assert.True(c.deathSound.isPlaying);
+        c.transform.rotation = Quaternion.identity;
+        Engine.Run(0.2f);
+        Assert.Equal(Quaternion.identity, c.transform.rotation);
     }
 }

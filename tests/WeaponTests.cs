@@ -36,6 +36,8 @@ public class WeaponTests : Scene
         Animator a = w.GetComponent<Animator>();
         w.stopFiring();
         w.startFiring();
+        w.stopFiring();
+        w.startFiring();
         Assert.Equal(2, a.GetInteger("State"));
         Engine.Run(2f);
         Assert.False(l.playerScript.isPlayerDead());
