@@ -114,9 +114,9 @@ public class BaseSharkScript : MonoBehaviour
         {
             healthScript.enabled = false;
             LMC.g_enemyUnitsRemaining--;
-            if (BaseSharkScript.OnEnemyKilled != null)
+            if (OnEnemyKilled != null)
             {
-                BaseSharkScript.OnEnemyKilled();
+                OnEnemyKilled();
             }
             
             isAlive = false;
@@ -157,11 +157,11 @@ public class BaseSharkScript : MonoBehaviour
             EnemySpawnManager spawnManager = GameObject.FindGameObjectWithTag("SpawnManager").GetComponent<EnemySpawnManager>();
             Constants.isBossShark = false;
             spawnManager.tutorialLevelComplete();
-            ObjectPoolExtensions.Recycle<BaseSharkScript>(this);
+            this.Recycle();
         }
         else
         {
-			ObjectPoolExtensions.Recycle<BaseSharkScript>(this);
+			this.Recycle();
         }
 
     }
@@ -169,7 +169,7 @@ public class BaseSharkScript : MonoBehaviour
     public void instantRecycle()
     {
         Time.timeScale = 1f;
-		ObjectPoolExtensions.Recycle<BaseSharkScript>(this);
+		this.Recycle();
     }
 
     public virtual void playDeathAnimation()

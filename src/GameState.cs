@@ -27,8 +27,8 @@ public class GameState : MonoBehaviour
 
         AdManager.ShowPHContent("game_launch"); 
 
-		SingeltonBase<GAManager>.Instance.LogDesignEvent ("SplashStart");
-		SingeltonBase<GAManager>.Instance.LogDesignEvent ("SplashStart:LoadingStart");
+		GAManager.Instance.LogDesignEvent ("SplashStart");
+		GAManager.Instance.LogDesignEvent ("SplashStart:LoadingStart");
        
         DontDestroyOnLoad(this.gameObject);
 

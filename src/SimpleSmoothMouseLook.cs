@@ -49,7 +49,7 @@ public class SimpleSmoothMouseLook : MonoBehaviour
     {
         if (Input.GetMouseButton(0) && canFire)
         {
-            ObjectPoolExtensions.Spawn<Bullet>(bulletPrefab, transform.position, transform.rotation);
+            bulletPrefab.Spawn(transform.position, transform.rotation);
             missFrame = true;
             canFire = false;
             // Started by name; canFire stays false until enableFire finishes its wait.
