@@ -122,7 +122,6 @@ public class BaseSharkScript : MonoBehaviour
             isAlive = false;
             // Disabling the collider stops further bullets from hitting the corpse.
             transform.collider.enabled = false;
-            float dist = Vector3.Distance(playerScript.gameObject.transform.position, gameObject.transform.position);
             playDeathAnimation();
             // Started by name, so the coroutine must keep the name recycleSelf.
             StartCoroutine("recycleSelf");
@@ -180,10 +179,10 @@ public class BaseSharkScript : MonoBehaviour
             Time.timeScale = 1f;
         }
         Methods.stopSound(swimSound);
-        Vector3 poss = transform.position;
+        Vector3 position = transform.position;
         // Sinks the body 10 units and pushes it 3 units forward; this only happens when it dies
         // mid-attack.
-        Vector3 targetPosition = new Vector3(poss.x, poss.y - 10f, poss.z + 3f);
+        Vector3 targetPosition = new Vector3(position.x, position.y - 10f, position.z + 3f);
         movement.stopMovement();
         if (anim.getCurrentAnim() == SharkAnimScript.AnimState.ATTACK)
         {

@@ -274,23 +274,23 @@ public class WeaponScript : MonoBehaviour
     /// </summary>
     public Transform getFireTransform()
     {
-        Transform temp = null; 
+        Transform muzzle = null; 
         if (fireTransform2 == null)
-            temp = fireTransform;
+            muzzle = fireTransform;
         else
         {
             if (lastTransform == null)
-                temp = fireTransform;
+                muzzle = fireTransform;
             else if (lastTransform == this.fireTransform)
             {
-                temp = fireTransform2;
+                muzzle = fireTransform2;
             }
             else
-                temp = fireTransform;
+                muzzle = fireTransform;
         }
 
-        lastTransform = temp;
-        return temp;
+        lastTransform = muzzle;
+        return muzzle;
 
     }
 
