@@ -31,9 +31,8 @@ public class EnemyCommandoScript : EnemyScript {
 	public override void playDeathAnimation () {
 		base.playDeathAnimation();
 		StopCoroutine("moveHead");
-		// Adds a random kill bonus, in line with BONUS_COMANDER_MIN and BONUS_COMANDER_MAX (8 to
-		// 12).
-		Constants.killBonus += Methods.getRandomNumber(8, 12);
+		// Adds a random kill bonus from BONUS_COMANDER_MIN to BONUS_COMANDER_MAX (8 to 12).
+		Constants.killBonus += Methods.getRandomNumber(STATCONSTANTS.BONUS_COMANDER_MIN, STATCONSTANTS.BONUS_COMANDER_MAX);
 		animator.SetInteger("State",3);
 	}
 	

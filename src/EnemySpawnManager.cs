@@ -255,9 +255,9 @@ public class EnemySpawnManager: MonoBehaviour{
 		// rotation sequence.
 		Constants.totalSpawn++;
 		//change the id to specific id
-		if (Id == 2) {
+		if (Id == EnemyType.HAND_GRANADE) {
 			Id = 9;
-		} else if (Id == 3) {
+		} else if (Id == EnemyType.BAZOOKA) {
 			Id = 7;
 		}
 

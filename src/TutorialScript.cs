@@ -246,14 +246,14 @@ public class TutorialScript : MonoBehaviour
         hud.OnResumePressed();
         // The second wave comes 3 s after the shield is used, and the missile dialog 3 s after
         // that.
-        Invoke("spawnSecondWave", 3f);
+        Invoke("spawnSecondWave", SECOND_WAVE_DELAY);
     }
 
     void spawnSecondWave()
     {
         this.spawnManager.spawnTutorialEnemy(EnemyType.HAND_GRANADE);
         this.spawnManager.spawnTutorialEnemy(EnemyType.BAZOOKA);
-        Invoke("missileDialogShow", 3f);
+        Invoke("missileDialogShow", MISSILE_DIALOG_DELAY);
     }
 
     void missileDialogShow()
