@@ -37,7 +37,7 @@ public class GameState : MonoBehaviour
         StartCoroutine("LoginPlayServices");
 
         // The scene change waits 0.1 s so that the rest of Awake and the first frame can finish.
-        Invoke("loadGameplayScene", 0.1f);
+        Invoke("loadMenusScene", 0.1f);
 
         //Admob
         AdManager.RequestAdmobBanner();
@@ -93,7 +93,7 @@ public class GameState : MonoBehaviour
 		print("HandleAdLoaded event received.");
 	}
 
-    void loadGameplayScene()
+    void loadMenusScene()
     {
         Application.LoadLevel("Menus");
     }
